@@ -1,0 +1,47 @@
+using System;
+using System.Windows.Controls;
+using DortaVo.Extensions;
+
+namespace DortaVo.UI.Controls
+{
+    public abstract class LangTextBlock : TextBlock
+    {
+        /// <summary>
+        /// The text is set once here; later language changes update it only while AutoUpdate is
+        /// true, and RefreshText updates it on demand.
+        /// </summary>
+        protected LangTextBlock()
+        {
+            Text = _getText();
+            Lang.LangChanged += ((sender, args) =>
+            {
+                if (AutoUpdate)
+                    Dispatcher.Invoke(() => Text = _getText());
+            });
+        }
+        private string GetKey()
+        {
+            // A null result from the static formatter, which affects every instance, falls back to
+            // prefix + type name + "_LangTextBlock_" + label, e.g. "SaveText_LangTextBlock_Save".
+            return KeyFormatterFunc?.Invoke(this) 
+                ?? _getprefix() + GetType().Name + "_LangTextBlock_" + _getLabel();
+        }
+        protected abstract string DefaultLabel { get; }
+        protected virtual string LangKeyPrefix { get; } = string.Empty;
+
+        /// <summary>
+        /// In the designer the default label is shown without a lookup.
+        /// </summary>
+        private string _getText()
+            => (this.IsDesignMode()) ? _getLabel() : Lang.Get(GetKey(), _getLabel());
+
+        private string _getLabel() => DefaultLabel;
+        private string _getprefix() => LangKeyPrefix;
+
+        public static Func<LangTextBlock, string> KeyFormatterFunc { get; set; }
+
+        public bool AutoUpdate { get; set; }
+
+        public void RefreshText() => Dispatcher.Invoke(() => Text = _getText());
+    }
+}
