@@ -26,7 +26,7 @@ namespace DortaVo
         /// <param name="source"></param>
         /// <param name="result"></param>
         /// <returns></returns>
-        public static bool TryConvert<T>(object source, out T result)
+        public static bool TryConvert<T>(this object source, out T result)
         {
             // A null source succeeds with default(T): 0 for int, null for a reference type.
             if (TryConvert(source, typeof(T), out var temp))
