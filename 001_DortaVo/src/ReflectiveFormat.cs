@@ -35,7 +35,6 @@ namespace DortaVo
                     string key = Guid.NewGuid().ToString("B");
                     temp.Add(key, info.GetValue(obj).ToString());
                     format = format.Replace("{" + info.Name + "}", key);
-                    continue;
                 }
 
                 // Each pass replaces every occurrence of this exact {Prop:fmt}. The loop ends when
@@ -104,7 +103,7 @@ namespace DortaVo
                     return propertyPath;
                 }
                 if (srcType.GetProperty(prop1) != null)
-                    return Get(inner, srcType, propertyPath.After("."), allowNull);
+                    return Get(inner, inner.GetType(), propertyPath.After("."), allowNull);
                 return inner;
             }
             var info = srcType.GetProperty(propertyPath);

@@ -94,6 +94,7 @@ namespace DortaVo.IO
             }
 
             if (addAll) res += "All Files (*.*)|*.*";
+            else res = res.TrimEnd('|');
             return res;
         }
 
@@ -152,7 +153,7 @@ namespace DortaVo.IO
             OpenFileDialog o = new OpenFileDialog();
             o.InitialDirectory = this.Directory;
             o.Title = this.WindowTitle;
-            o.Multiselect = true;
+            o.Multiselect = false;
             o.Filter = GetFilter(filter, true);
 
             o.ShowDialog();

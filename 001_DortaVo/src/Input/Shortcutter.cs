@@ -62,11 +62,12 @@ namespace DortaVo.Input
 
         /// <summary>
         /// Counts the keys held down right now, leaving out Key.None and a few non-physical values.
-        /// That one count is passed to every definition, global ones first.
+        /// Aliased names of one key (Enter and Return...) count once. That one count is passed to
+        /// every definition, global ones first.
         /// </summary>
         public void Test()
         {
-            var count = EnumHelper.GetElements<Key>()
+            var count = EnumHelper.GetElements<Key>().Distinct()
                                   .Where(k => k != Key.None &&
                                               k != Key.LineFeed &&
                                               k != Key.DeadCharProcessed &&

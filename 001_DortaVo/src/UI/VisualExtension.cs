@@ -125,8 +125,8 @@ namespace DortaVo.UI
             /* save the data to the stream */
             encoder.Save(stream);
 
-            // After Save the stream's position is at its end. A reader that starts from the
-            // current position needs it set back to 0 first.
+            // Save leaves the position at the end; it is set back to 0 for the reader.
+            stream.Position = 0;
             return stream;
         }
         

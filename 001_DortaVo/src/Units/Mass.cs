@@ -191,7 +191,7 @@ namespace DortaVo.Units
         /// <summary>
         /// Create new <see cref="Mass"/> using Grains
         /// </summary>
-        public static Mass FromGrain(decimal grain) => FromMilliGram(grain / MgPerGrain);
+        public static Mass FromGrain(decimal grain) => FromMilliGram(grain * MgPerGrain);
 
         /// <summary>
         /// Create new <see cref="Mass"/> using Ounces

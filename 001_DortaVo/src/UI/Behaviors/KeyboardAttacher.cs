@@ -23,6 +23,7 @@ namespace DortaVo.UI.Behaviors
         {
             if (GetKeyUpCommand(d) != null && d is FrameworkElement element)
             {
+                element.KeyUp -= FrameworkElementOnKeyUp;
                 element.KeyUp += FrameworkElementOnKeyUp;
             }
         }
@@ -71,6 +72,7 @@ namespace DortaVo.UI.Behaviors
         {
             if (GetKeyDownCommand(d) != null && d is FrameworkElement element)
             {
+                element.KeyDown -= FrameworkElementOnKeyDown;
                 element.KeyDown += FrameworkElementOnKeyDown;
             }
         }

@@ -9,9 +9,9 @@ namespace DortaVo.UI.Converters
     {
         public override object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            // A null value fails the string pattern, so null yields false despite the class name.
+            // Null yields true, as string.IsNullOrWhiteSpace(null) does; other non-strings false.
             if (!(value is string text))
-                return false;
+                return value == null;
 
             return text.IsNullOrWhiteSpace();
         }

@@ -18,12 +18,18 @@ namespace DortaVo.UI.ImageExtension
         /// </summary>
         public static void ChangeSource(this Image image, ImageSource source, double delay, double fadeTime, double opacity, Action onComplete)
         {
-            // Values within 0.00001 of zero count as zero. With both at zero the source is set
-            // directly at DataBind priority, opacity is left unchanged and onComplete is never
-            // called.
+            // Values within 0.00001 of zero count as zero. With both at zero the source and the
+            // opacity are set directly at DataBind priority (a held fade is released first so the
+            // opacity shows), then onComplete is called.
             if (Math.Abs(delay) < 0.00001 && Math.Abs(fadeTime) < 0.00001) // Little hack not to check delay is 0 & fadeTime is 0
             {
-                image.Dispatcher.Invoke(() => image.Source = source, DispatcherPriority.DataBind);
+                image.Dispatcher.Invoke(() =>
+                {
+                    image.Source = source;
+                    image.BeginAnimation(UIElement.OpacityProperty, null);
+                    image.Opacity = opacity;
+                }, DispatcherPriority.DataBind);
+                onComplete?.Invoke();
                 return;
             }
             // Neither animation sets From, so each starts from the opacity it finds.
@@ -126,7 +132,7 @@ namespace DortaVo.UI.ImageExtension
         }
 
         /// <summary>
-        /// Both timings are 0, so the source is swapped at once and onComplete is not invoked.
+        /// Both timings are 0, so the source is swapped at once, then onComplete is invoked.
         /// </summary>
         public static void ChangeSource(this Image image, ImageSource imageSource, Action onComplete)
         {

@@ -87,10 +87,18 @@ namespace DortaVo.UI.MVVM
                 return;
             }
 
-            // A parameter that is not a T, null included, runs the action only if conversion is
-            // allowed and Wololo.TryConvert succeeds. Otherwise the call does nothing.
+            // Null runs the action with default(T) for reference and nullable types, as in
+            // CanExecute.
+            if (default(T) == null && parameter == null)
+            {
+                _execute(default(T));
+                return;
+            }
+
+            // Another parameter runs the action only if conversion is allowed and succeeds,
+            // through ConvertFunc when set, else Wololo.TryConvert. Otherwise the call does nothing.
             T value;
-            if (_allowConversion && Wololo.TryConvert(parameter, out value))
+            if (_allowConversion && (ConvertFunc == null ? Wololo.TryConvert(parameter, out value) : ConvertFunc(parameter, out value)))
                 _execute(value);
         }
         public event EventHandler CanExecuteChanged;
