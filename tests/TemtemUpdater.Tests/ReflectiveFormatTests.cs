@@ -7,6 +7,12 @@ namespace TemtemUpdater.Tests
 {
     public class ReflectiveFormatTests
     {
+        public class Owner
+        {
+            public string Name { get; set; }
+            public Owner Parent { get; set; }
+        }
+
         [Fact]
         public void Exec_FillsEveryPlaceholderForm()
         {
@@ -14,6 +20,15 @@ namespace TemtemUpdater.Tests
 
             Assert.Equal("7 007 2021 03 {Other}", ReflectiveFormat.Exec("{Count} {Count:D3} {Date.Year} {Date.Month:D2} {Other}", source));
             Assert.Equal("2021", source.FormatString("{Date.Year}"));
+        }
+
+        [Fact]
+        public void Exec_ValuesAreNotExpandedAndMissingPathsPrintThemselves()
+        {
+            var owner = new Owner { Name = "{Parent.Name}" };
+
+            Assert.Equal("{Parent.Name} Parent.Name", ReflectiveFormat.Exec("{Name} {Parent.Name}", owner, false));
+            Assert.Equal("Nope", ReflectiveFormat.Exec("{Name.Nope}", new Owner { Name = "x" }));
         }
     }
 }
