@@ -37,5 +37,32 @@ namespace TemtemUpdater.Tests
                     EkPath.From(Environment.SpecialFolder.ApplicationData, "CRT", "ttu.ver"));
             }
         }
+
+        [Fact]
+        public void Paths_CleanDirectoryAndFilterFileErrors()
+        {
+            using (var folder = new TempFolder())
+            {
+                var root = folder.File("root");
+                EkPath.CreateDirectoryIfNotExists(Path.Combine(root, "sub", "deeper"));
+                File.WriteAllText(Path.Combine(root, "a.txt"), "a");
+                File.WriteAllText(Path.Combine(root, "sub", "deeper", "b.txt"), "b");
+
+                EkPath.CleanDirectory(root);
+                Assert.True(Directory.Exists(root));
+                Assert.Empty(Directory.GetFileSystemEntries(root));
+                EkPath.DirectoryCompleteDelete(root);
+                Assert.False(Directory.Exists(root));
+                Assert.Throws<DirectoryNotFoundException>(() => EkPath.CleanDirectory(root));
+                Assert.Throws<ArgumentException>(() => EkPath.CleanDirectory(" "));
+
+                var noColon = folder.File("bad.txt");
+                File.WriteAllLines(noColon, new[] { "Texts:txt", "" });
+                Assert.Throws<IndexOutOfRangeException>(() => ExtensionFilter.FromFile(noColon));
+                var repeated = folder.File("repeated.txt");
+                File.WriteAllLines(repeated, new[] { "Texts:txt", "Texts:md" });
+                Assert.Throws<ArgumentException>(() => ExtensionFilter.FromFile(repeated));
+            }
+        }
     }
 }

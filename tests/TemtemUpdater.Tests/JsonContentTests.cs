@@ -1,0 +1,19 @@
+using DortaVo.Http;
+using Xunit;
+
+namespace TemtemUpdater.Tests
+{
+    public class JsonContentTests
+    {
+        [Fact]
+        public void JsonContent_IsAUtf8JsonBody()
+        {
+            var content = new JsonContent(new { Name = "Été", Level = 3 });
+
+            Assert.Equal("application/json", content.Headers.ContentType.MediaType);
+            Assert.Equal("utf-8", content.Headers.ContentType.CharSet);
+            Assert.Equal("{\"Name\":\"Été\",\"Level\":3}", content.ReadAsStringAsync().Result);
+            Assert.Equal(new byte[] { 0xC3, 0x89 }, new System.ArraySegment<byte>(content.ReadAsByteArrayAsync().Result, 9, 2));
+        }
+    }
+}
