@@ -1,3 +1,5 @@
+using System;
+using System.Threading.Tasks;
 using DortaVo.Http;
 using Xunit;
 
@@ -6,14 +8,14 @@ namespace TemtemUpdater.Tests
     public class JsonContentTests
     {
         [Fact]
-        public void JsonContent_IsAUtf8JsonBody()
+        public async Task JsonContent_IsAUtf8JsonBody()
         {
             var content = new JsonContent(new { Name = "Été", Level = 3 });
 
             Assert.Equal("application/json", content.Headers.ContentType.MediaType);
             Assert.Equal("utf-8", content.Headers.ContentType.CharSet);
-            Assert.Equal("{\"Name\":\"Été\",\"Level\":3}", content.ReadAsStringAsync().Result);
-            Assert.Equal(new byte[] { 0xC3, 0x89 }, new System.ArraySegment<byte>(content.ReadAsByteArrayAsync().Result, 9, 2));
+            Assert.Equal("{\"Name\":\"Été\",\"Level\":3}", await content.ReadAsStringAsync());
+            Assert.Equal(new byte[] { 0xC3, 0x89 }, new ArraySegment<byte>(await content.ReadAsByteArrayAsync(), 9, 2));
         }
     }
 }
