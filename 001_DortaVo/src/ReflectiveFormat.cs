@@ -18,7 +18,7 @@ namespace DortaVo
         /// </summary>
         /// <param name="format">Format to use</param>
         /// <param name="obj">Object from which we will get values</param>
-        /// <param name="allowNull">If null values are allowed, they will be shown as null, otherwise as default value of the given type</param>
+        /// <param name="allowNull">If null values are allowed, they will be shown as empty text, otherwise as default value of the given type</param>
         /// <returns>Formatted string</returns>
         public static string Exec(string format, object obj, bool allowNull = true)
         {
@@ -33,7 +33,7 @@ namespace DortaVo
                     // values go in only in the final loop. This way a value that itself contains
                     // text like {Name} is never expanded when a later property is processed.
                     string key = Guid.NewGuid().ToString("B");
-                    temp.Add(key, info.GetValue(obj).ToString());
+                    temp.Add(key, info.GetValue(obj)?.ToString());
                     format = format.Replace("{" + info.Name + "}", key);
                 }
 
@@ -73,7 +73,7 @@ namespace DortaVo
                     }
                     else
                     {
-                        temp.Add(key, val.ToString());
+                        temp.Add(key, val?.ToString());
                     }
                     format = format.Replace("{" + info.Name + "." + p + (def.IsNullOrWhiteSpace() ? string.Empty : ":" + def) + "}", key);
                 }

@@ -29,6 +29,7 @@ namespace TemtemUpdater.Tests
 
             Assert.Equal("{Parent.Name} Parent.Name", ReflectiveFormat.Exec("{Name} {Parent.Name}", owner, false));
             Assert.Equal("Nope", ReflectiveFormat.Exec("{Name.Nope}", new Owner { Name = "x" }));
+            Assert.Equal("xyz", ReflectiveFormat.Exec("x{Name}y{Parent.Name}z{Parent.Parent.Name}", new Owner { Parent = new Owner() }));
         }
     }
 }

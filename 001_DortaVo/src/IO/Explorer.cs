@@ -39,6 +39,8 @@ namespace DortaVo.IO
             OpenFileDialog o = new OpenFileDialog();
             o.InitialDirectory = initialDirectory;
             o.Title = windowTitle;
+            if (extensions?.Length > 0)
+                o.Filter = FileSelector.ArrayToFilter(string.Join(", ", extensions), extensions);
 
             o.ShowDialog();
 
@@ -118,17 +120,20 @@ namespace DortaVo.IO
         public static void Notification(string title, string content, int time, System.Drawing.Icon icon = null)
         {
             // A tray icon is needed for the balloon to appear, hence the application icon
-            // fallback. The icon is disposed as soon as ShowBalloonTip returns; time is in
-            // milliseconds.
-            using (var ni = new NotifyIcon
+            // fallback. The icon is disposed once its balloon closes or is clicked, or at the
+            // latest when the application exits; time is in milliseconds.
+            var ni = new NotifyIcon
             {
                 BalloonTipTitle = title,
                 BalloonTipText = content,
                 Icon = icon ?? System.Drawing.SystemIcons.Application,
                 BalloonTipIcon = ToolTipIcon.Info,
                 Visible = true
-            })
-                ni.ShowBalloonTip(time);
+            };
+            ni.BalloonTipClosed += (s, e) => ni.Dispose();
+            ni.BalloonTipClicked += (s, e) => ni.Dispose();
+            System.Windows.Forms.Application.ApplicationExit += (s, e) => ni.Dispose();
+            ni.ShowBalloonTip(time);
         }
     }
 }
