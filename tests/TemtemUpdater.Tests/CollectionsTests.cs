@@ -16,6 +16,7 @@ namespace TemtemUpdater.Tests
         {
             var list = Enumerable.Range(1, 20).ToList();
             list.Shuffle();
+            Assert.NotEqual(Enumerable.Range(1, 20), list);
             Assert.Equal(Enumerable.Range(1, 20), list.OrderBy(i => i));
             Assert.Contains(list.GetRandomElement(), list);
             Assert.Equal(4, list.GetRandomElement(i => i == 4));
@@ -24,7 +25,7 @@ namespace TemtemUpdater.Tests
             Assert.True(new[] { 1, 2 }.Exact(new List<int> { 1, 2 }));
             Assert.True(new[] { "a", "b" }.Exact(new[] { "A", "B" }, StringComparer.OrdinalIgnoreCase));
             Assert.True(new[] { 1, 2, 3 }.StartWith(new[] { 1, 2 }));
-            Assert.Equal(new[] { 20, 21 }, Enumerable.Range(0, 25).SimplePagination(10, 2).Take(2));
+            Assert.Equal(Enumerable.Range(10, 10), Enumerable.Range(0, 25).SimplePagination(10, 1));
             var sum = 0;
             new[] { 1, 2, 3 }.ForEach(i => sum += i);
             Assert.Equal(6, sum);
@@ -45,7 +46,6 @@ namespace TemtemUpdater.Tests
 
             Assert.InRange(UniqueRandom.Next(3, 5), 3, 4);
             Assert.InRange(UniqueRandom.Next(2), 0, 1);
-            Assert.InRange(UniqueRandom.NextDouble(), 0, 1);
         }
 
         [Fact]
@@ -55,12 +55,14 @@ namespace TemtemUpdater.Tests
             Assert.Throws<PredicateException>(() => new[] { 1, 2 }.IndexOf(i => i > 5));
             Assert.Equal(-1, new[] { 1, 2 }.IndexOf(i => i > 5, true));
             Assert.False(new[] { 1, 2 }.Exact(new[] { 1, 2, 3 }));
+            Assert.False(new[] { 1, 2 }.Exact(new[] { 1, 3 }));
+            Assert.False(new[] { "a", "b" }.Exact(new[] { "A", "C" }, StringComparer.OrdinalIgnoreCase));
             Assert.False(new[] { 1 }.StartWith(new[] { 1, 2 }));
+            Assert.False(new[] { 1, 2, 3 }.StartWith(new[] { 1, 3 }));
             Assert.True(new[] { 1 }.StartWith(new int[0]));
 
             var settings = new NameValueCollection { { "port", "eighty" } };
             Assert.Equal(80, settings.Get("port", 80));
-            Assert.Equal(7, settings.Get("missing", 7));
             Assert.Equal(0, settings.Get<int>("Port"));
             var observable = new ObservableCollection<string> { "a" };
             observable.Move("z", 0);

@@ -13,7 +13,8 @@ namespace TemtemUpdater.Tests
         public void Dump_WritesTheWrapperThenRaisesTheEvent()
         {
             var directory = EkPath.From(Environment.SpecialFolder.ApplicationData, "VELRERA", "Exceptions");
-            var before = Directory.Exists(directory) ? Directory.GetFiles(directory) : new string[0];
+            var created = new[] { Path.GetDirectoryName(directory), directory }.FirstOrDefault(folder => !Directory.Exists(folder));
+            var before = created == null ? Directory.GetFiles(directory) : new string[0];
             var exception = new InvalidOperationException("dump me");
             object sender = null;
             EventHandler handler = (s, e) => sender = s;
@@ -25,7 +26,6 @@ namespace TemtemUpdater.Tests
                 Assert.Same(exception, sender);
                 var file = Directory.GetFiles(directory).Except(before).Single();
                 var text = File.ReadAllText(file);
-                File.Delete(file);
                 Assert.StartsWith("<InvalidOperationException type=\"DumpWrapper\">", text);
                 Assert.Contains("<Message type=\"string\">dump me</Message>", text);
                 Assert.Contains("<Version type=\"string\">" + typeof(DumpWrapper).Assembly.GetName().Version + "</Version>", text);
@@ -34,9 +34,11 @@ namespace TemtemUpdater.Tests
             finally
             {
                 CommonDumper.ExceptionDumped -= handler;
-                foreach (var folder in new[] { directory, Path.GetDirectoryName(directory) })
-                    if (!Directory.EnumerateFileSystemEntries(folder).Any())
-                        Directory.Delete(folder);
+                if (created == null)
+                    foreach (var dumped in Directory.GetFiles(directory).Except(before))
+                        File.Delete(dumped);
+                else if (Directory.Exists(created))
+                    Directory.Delete(created, true);
             }
         }
     }

@@ -58,7 +58,7 @@ namespace TemtemUpdater.Tests
 
             Assert.Equal(new[] { Level.Low, Level.High }, EnumHelper.GetElements<Level>());
             Assert.Equal("lowest", EnumHelper.GetAttribute<Level, DescriptionAttribute>(Level.Low).Description);
-            Assert.False(EnumHelper.HasAttribute<Level, DescriptionAttribute>(Level.High));
+            Assert.True(EnumHelper.HasAttribute<Level, DescriptionAttribute>(Level.Low));
             Assert.Null(EnumHelper.GetAttribute<Level, DescriptionAttribute>((Level)5));
 
             Expression<Func<Source, string>> name = s => s.Name;

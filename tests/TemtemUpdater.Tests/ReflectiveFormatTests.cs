@@ -18,7 +18,7 @@ namespace TemtemUpdater.Tests
         {
             var source = new { Count = 7, Date = new DateTime(2021, 3, 4) };
 
-            Assert.Equal("7 007 2021 03 {Other}", ReflectiveFormat.Exec("{Count} {Count:D3} {Date.Year} {Date.Month:D2} {Other}", source));
+            Assert.Equal("7 007 03 {Other}", ReflectiveFormat.Exec("{Count} {Count:D3} {Date.Month:D2} {Other}", source));
             Assert.Equal("2021", source.FormatString("{Date.Year}"));
         }
 

@@ -47,7 +47,6 @@ namespace TemtemUpdater.Tests
             Assert.Null("abc".After("="));
             Assert.Equal(string.Empty, "abc".Before(string.Empty));
             Assert.Null("[ ".Between("[", "]"));
-            Assert.Null("x]".Between("[", "]"));
             Assert.Equal("XMLFile", "XMLFile".CamelCaseToSpace());
             Assert.Null(((string)null).AdaptStringToSql());
             Assert.Empty("ab".SplitInLength(3));

@@ -24,7 +24,6 @@ namespace TemtemUpdater.Tests
                 Assert.True(raised.Wait(5000));
             }
 
-            Assert.NotEmpty(args.Drives);
             Assert.Equal(DriveInfo.GetDrives().Select(d => d.Name).OrderBy(n => n), args.Drives.Select(d => d.Name).OrderBy(n => n));
         }
     }

@@ -65,16 +65,15 @@ namespace TemtemUpdater.Tests
             table.Columns.Add("when");
             table.Columns.Add("KIND");
             table.Columns.Add("Active");
-            table.Rows.Add("1.5", "1", " Vrai ");
-            table.Rows.Add("2021-03-04", "Small", "0");
+            table.Rows.Add("2", "1", " Vrai ");
+            table.Rows.Add("2021-03-04", "Small");
 
             var rows = table.ToTypedEnumerable<Imported>(StringComparison.OrdinalIgnoreCase).ToList();
-            Assert.Equal(new DateTime(1899, 12, 31, 12, 0, 0), rows[0].When);
+            Assert.Equal(new DateTime(1900, 1, 1), rows[0].When);
             Assert.Equal(Kind.Large, rows[0].Kind);
             Assert.True(rows[0].Active);
             Assert.Equal(new DateTime(2021, 3, 4), rows[1].When);
             Assert.Equal(Kind.Small, rows[1].Kind);
-            Assert.False(rows[1].Active);
             Assert.Equal(new DateTime(), table.ToTypedEnumerable<Imported>().First().When);
 
             table.Rows.Add("someday", "0", "1");

@@ -32,7 +32,7 @@ namespace TemtemUpdater.Tests
             Assert.True(Distance.FromCentiMeters(100) >= Distance.FromMeters(1));
             Assert.True(Area.FromSquareMeter(1) < Area.FromSquareMeter(2));
             Assert.Equal(Area.FromSquareMeter(1.0m), Area.FromSquareMeter(1.00m));
-            Assert.True(Frequency.FromMHz(1) <= Frequency.FromMHz(1 + 1e-12));
+            Assert.True(Frequency.FromMHz(1 + 1e-12) <= Frequency.FromMHz(1));
             Assert.False(Frequency.FromMHz(1) < Frequency.FromMHz(1));
 
             Assert.Throws<DivideByZeroException>(() => Distance.FromMeters(1) / Distance.FromMeters(0));

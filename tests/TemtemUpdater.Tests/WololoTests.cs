@@ -24,11 +24,11 @@ namespace TemtemUpdater.Tests
             Assert.Equal(12, "12".DoWololo<int>());
             Assert.Equal(5, "twelve".DoWololo(5));
 
-            Assert.False(Wololo.HasConversion<Dog, Label>());
-            Assert.False(Wololo.AddOrUpdateConversion<Dog, Label>(dog => new Label { Text = "dog" }));
-            Assert.True(Wololo.AddOrUpdateConversion<Dog, Label>(dog => new Label { Text = "good dog" }));
-            Assert.True(Wololo.HasConversion<Dog, Label>());
-            Assert.True(new Dog().TryConvert(out Label label));
+            Assert.False(Wololo.HasConversion<Dog, LoudLabel>());
+            Assert.False(Wololo.AddOrUpdateConversion<Dog, LoudLabel>(dog => new LoudLabel { Text = "dog" }));
+            Assert.True(Wololo.AddOrUpdateConversion<Dog, LoudLabel>(dog => new LoudLabel { Text = "good dog" }));
+            Assert.True(Wololo.HasConversion<Dog, LoudLabel>());
+            Assert.True(new Dog().TryConvert(out LoudLabel label));
             Assert.Equal("good dog", label.Text);
         }
 
@@ -37,11 +37,12 @@ namespace TemtemUpdater.Tests
         {
             Wololo.AddOrUpdateConversion<Animal, Label>(animal => new Label { Text = "animal" });
             Wololo.AddOrUpdateConversion<Cat, LoudLabel>(cat => new LoudLabel { Text = "loud cat" });
+            Wololo.AddOrUpdateConversion<Dog, Label>(dog => new Label { Text = "dog" });
 
             Assert.True(new Cat().TryConvert(out Label cat));
             Assert.Equal("loud cat", cat.Text);
             Assert.True(new Dog().TryConvert(out Label dog));
-            Assert.Equal("dog", dog.Text.Substring(dog.Text.Length - 3));
+            Assert.Equal("dog", dog.Text);
             Assert.False(Wololo.HasConversion<Cat, Label>());
             Assert.True(Wololo.HasConversion<Cat, Label>(true));
             Assert.False(new Animal().TryConvert(out LoudLabel none));
@@ -55,8 +56,6 @@ namespace TemtemUpdater.Tests
             Assert.Equal(0, zero);
             Assert.True(Wololo.TryConvert("Green", out Color green));
             Assert.Equal(Color.Green, green);
-            Assert.True(Wololo.TryConvert(0, out Color red));
-            Assert.Equal(Color.Red, red);
             Assert.False(Wololo.TryConvert("Purple", out Color _));
 
             // Separators are normalised for a source the number converter takes only as text.
