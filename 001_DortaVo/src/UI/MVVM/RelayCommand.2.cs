@@ -61,7 +61,7 @@ namespace DortaVo.UI.MVVM
                     T tmpValue;
                     // A ConvertFunc, when set, is used instead of Wololo.TryConvert. A failed
                     // conversion gives false without calling the predicate.
-                    canExecute = ConvertFunc == null ? (Wololo.TryConvert(parameter, out tmpValue) && _canExecute(tmpValue)) : (ConvertFunc(parameter, out tmpValue) && _canExecute(tmpValue));
+                    canExecute = TryConvertParameter(parameter, out tmpValue) && _canExecute(tmpValue);
                 }
                 else
                 {
@@ -95,12 +95,16 @@ namespace DortaVo.UI.MVVM
                 return;
             }
 
-            // Another parameter runs the action only if conversion is allowed and succeeds,
-            // through ConvertFunc when set, else Wololo.TryConvert. Otherwise the call does nothing.
+            // Another parameter runs the action only if conversion is allowed and succeeds, as in
+            // CanExecute. Otherwise the call does nothing.
             T value;
-            if (_allowConversion && (ConvertFunc == null ? Wololo.TryConvert(parameter, out value) : ConvertFunc(parameter, out value)))
+            if (_allowConversion && TryConvertParameter(parameter, out value))
                 _execute(value);
         }
+
+        private bool TryConvertParameter(object parameter, out T value) =>
+            ConvertFunc == null ? Wololo.TryConvert(parameter, out value) : ConvertFunc(parameter, out value);
+
         public event EventHandler CanExecuteChanged;
 
         #endregion
