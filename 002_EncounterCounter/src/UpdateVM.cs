@@ -156,7 +156,9 @@ namespace EncounterCounter
 					do {
 						DumbLog ($"Ping #{connexionTry} start");
 						// On execute le ping et sauvegarde le status
-						var reply = new Ping().Send(RootUrl);
+						// Un nom d’hôte introuvable (pas de réseau) lève une PingException : on la compte comme un échec.
+						PingReply reply;
+						try { reply = new Ping().Send(RootUrl); } catch (PingException) { reply = null; }
 						DumbLog($"Ping #{connexionTry} end with status {reply?.Status ?? IPStatus.TimedOut}");
 						status = reply?.Status ?? IPStatus.TimedOut;
 						// Uniquement si le ping ne retourne pas d’erreur, on prévient l’utilisateur.
@@ -201,8 +203,8 @@ namespace EncounterCounter
 					// On utilise WebClient pour le téléchargement rapide.
 					var wc = new WebClient ();
 					DumbLog("Downloading from " + urlDownload);
-					// On apelle "OpenRead" de la page de téléchargement pour ensuite accéder aux propriétés à jour telles que le Content-Length.
-					wc.OpenRead (urlDownload);
+					// On apelle "OpenRead" de la page de téléchargement pour ensuite accéder aux propriétés à jour telles que le Content-Length, puis on ferme le flux qu’il ouvre.
+					wc.OpenRead (urlDownload).Dispose ();
 					Dispatcher.CurrentDispatcher.Invoke (() => {
 						// On obtiens la taile et affiche où en est l’utilisateur.
 						Maximum = Convert.ToInt64 (wc.ResponseHeaders ["Content-Length"]);
@@ -222,7 +224,7 @@ namespace EncounterCounter
 
 		private void OpenActualSoftware ()
 		{
-			var nextVersion = Version.TryParse (UpdateDataResult.Version, out var parsedVersion) ? parsedVersion.ToString () : string.Empty;
+			var nextVersion = Version.TryParse (UpdateDataResult?.Version, out var parsedVersion) ? parsedVersion.ToString () : string.Empty;
 			DumbLog ($"Opening Updater with command \"{WorkingCounterPath} \"--version={nextVersion} --updaterPath=\"{currentPath}\" --updaterVersion={Version}\"");
 			// On lance le logiciel de mise à jour actuel
 			try {
@@ -243,6 +245,13 @@ namespace EncounterCounter
 
 		private void Completed (object sender, AsyncCompletedEventArgs e)
 		{
+			((WebClient) sender).Dispose ();
+			// Un téléchargement échoué ou annulé n’est pas décompressé : on prévient l’utilisateur.
+			if (e.Error != null || e.Cancelled) {
+				if (e.Error != null) TemtemUpdater.Common.CommonDumper.Dump (e.Error);
+				Dispatcher.CurrentDispatcher.Invoke (() => { Message = LauncherLangKey.ConnexionFailed.Get(); IsDisconnected = true; });
+				return;
+			}
 			DumbLog("Testing archive");
 
 			ZipFile.OpenRead (WorkingArchivePath).Dispose();
