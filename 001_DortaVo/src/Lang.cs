@@ -204,6 +204,8 @@ namespace DortaVo
 		/// </summary>
 		public static void RefreshFilesList()
 		{
+			// The list is rebuilt from scratch, so files of removed folders are dropped.
+			LangPath.Clear();
 			// Only files ending in ".lang" are candidates. The EndsWith checks are case- and
 			// culture-sensitive.
 			var possibleFiles = Directory.Exists(FilesDirectory)

@@ -59,6 +59,7 @@ namespace DortaVo
                 while (format.Contains("{" + info.Name + ".") && format.After("{" + info.Name + ".").Contains("}"))
                 {
                     var p = format.After("{" + info.Name + ".").Before("}");
+                    var placeholder = "{" + info.Name + "." + p + "}";
                     string def = string.Empty;
                     if (p.Contains(":"))
                     {
@@ -75,7 +76,7 @@ namespace DortaVo
                     {
                         temp.Add(key, val?.ToString());
                     }
-                    format = format.Replace("{" + info.Name + "." + p + (def.IsNullOrWhiteSpace() ? string.Empty : ":" + def) + "}", key);
+                    format = format.Replace(placeholder, key);
                 }
             }
 

@@ -38,11 +38,11 @@ namespace DortaVo
 
 
         /// <summary>
-        /// Set while a tick runs, so an overlapping tick returns at once. System.Timers.Timer
+        /// 1 while a tick runs, so an overlapping tick returns at once. System.Timers.Timer
         /// raises Elapsed on thread-pool threads, so a slow scan or handler could otherwise run
-        /// twice at the same time.
+        /// twice at the same time. It is taken atomically and released even when a handler throws.
         /// </summary>
-        bool _working;
+        int _working;
 
         List<DriveInfo> _drives;
 
@@ -62,26 +62,30 @@ namespace DortaVo
 
         private void TimerOnElapsed(object sender, ElapsedEventArgs elapsedEventArgs)
         {
-            if (_working)
+            if (System.Threading.Interlocked.Exchange(ref _working, 1) == 1)
                 return;
 
-            _working = true;
-            var drives = DriveInfo.GetDrives();
-            // Drives are matched by Name only. Because _drives starts empty, the first tick
-            // reports every drive already present as connected.
-            var connected = drives.Where(info => _drives.All(driveInfo => info.Name != driveInfo.Name)).ToList();
-            var disconnected = _drives.Where(info => drives.All(driveInfo => info.Name != driveInfo.Name)).ToList();
-            // The new snapshot is stored before the events fire, so handlers run after the list
-            // has been updated.
-            _drives = drives.ToList();
+            try
+            {
+                var drives = DriveInfo.GetDrives();
+                // Drives are matched by Name only. Because _drives starts empty, the first tick
+                // reports every drive already present as connected.
+                var connected = drives.Where(info => _drives.All(driveInfo => info.Name != driveInfo.Name)).ToList();
+                var disconnected = _drives.Where(info => drives.All(driveInfo => info.Name != driveInfo.Name)).ToList();
+                // The new snapshot is stored before the events fire, so handlers run after the list
+                // has been updated.
+                _drives = drives.ToList();
 
-            if (connected.Any())
-                DriveConnected?.Invoke(this, new DriveConnectionEventArgs(connected));
+                if (connected.Any())
+                    DriveConnected?.Invoke(this, new DriveConnectionEventArgs(connected));
 
-            if (disconnected.Any())
-                DriveDisconnected?.Invoke(this, new DriveConnectionEventArgs(disconnected));
-
-            _working = false;
+                if (disconnected.Any())
+                    DriveDisconnected?.Invoke(this, new DriveConnectionEventArgs(disconnected));
+            }
+            finally
+            {
+                _working = 0;
+            }
         }
     }
 }

@@ -107,9 +107,10 @@ namespace DortaVo
             if (outputType.IsEnum)
             {
                 // IsDefined accepts a name string or a value of the enum's exact underlying type;
-                // a value of any other type makes it throw. A flags combination such as "A, B" is
-                // not defined, so it falls through to the enum's type converter.
-                if (Enum.IsDefined(outputType, source))
+                // a value of any other type would make it throw, so it goes to the enum's type
+                // converter through its text. A flags combination such as "A, B" is not defined,
+                // so it falls through to the enum's type converter.
+                if ((source is string || sourceType == Enum.GetUnderlyingType(outputType)) && Enum.IsDefined(outputType, source))
                 {
                     result = (Enum.Parse(outputType, source.ToString()));
                     return true;

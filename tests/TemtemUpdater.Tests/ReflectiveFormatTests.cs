@@ -20,6 +20,7 @@ namespace TemtemUpdater.Tests
 
             Assert.Equal("7 007 03 {Other}", ReflectiveFormat.Exec("{Count} {Count:D3} {Date.Month:D2} {Other}", source));
             Assert.Equal("2021", source.FormatString("{Date.Year}"));
+            Assert.Equal("3", ReflectiveFormat.Exec("{Date.Month:}", source));
         }
 
         [Fact]

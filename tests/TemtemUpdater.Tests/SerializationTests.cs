@@ -63,6 +63,11 @@ namespace TemtemUpdater.Tests
                 Assert.Equal("old", File.ReadAllText(path));
                 CustomSerializer.SerializeToFile(new Settings { Level = 2 }, path);
                 Assert.Equal(2, CustomSerializer.DeserializeFromFile<Settings>(path).Level);
+                var current = Environment.CurrentDirectory;
+                Environment.CurrentDirectory = folder.Path;
+                try { CustomSerializer.SerializeToFile(new Settings { Level = 3 }, "bare.xml"); }
+                finally { Environment.CurrentDirectory = current; }
+                Assert.Equal(3, CustomSerializer.DeserializeFromFile<Settings>(folder.File("bare.xml")).Level);
 
                 Assert.Throws<DirectoryNotFoundException>(() => CustomSerializer.SerializeToFile(new Settings(), folder.File("missing/a.xml"), false));
                 Assert.Throws<FileNotFoundException>(() => CustomSerializer.DeserializeFromFile<Settings>(folder.File("none.xml")));

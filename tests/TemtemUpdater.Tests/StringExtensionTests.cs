@@ -17,6 +17,8 @@ namespace TemtemUpdater.Tests
             Assert.Equal("x", "[x]".Between("[", "]"));
             Assert.Equal("value", "key=value".RemoveBeforeEndOf("="));
             Assert.Equal("key", "key=value".RemoveAtStartOf("="));
+            Assert.Equal("plain", "plain".RemoveBeforeEndOf("=="));
+            Assert.Equal("plain", "plain".RemoveAtStartOf("=="));
             Assert.Equal("my Value X", "myValueX".CamelCaseToSpace());
             Assert.Equal("it''s", "it's".AdaptStringToSql());
             Assert.Equal("ababab", "ab".Repeat(3));

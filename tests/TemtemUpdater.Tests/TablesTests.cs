@@ -23,6 +23,11 @@ namespace TemtemUpdater.Tests
             public int? Stock { get; set; }
         }
 
+        public class Tagged
+        {
+            public System.Collections.Generic.List<int> Tags { get; set; }
+        }
+
         public class Imported
         {
             public DateTime When { get; set; }
@@ -45,11 +50,19 @@ namespace TemtemUpdater.Tests
             Assert.Equal(new[] { 123, 3 }, new[] { back[1].Id, back[0].Stock.Value });
             Assert.Null(back[1].Stock);
 
-            table.Rows[1]["Stock"] = 0;
             var reader = table.CreateDataReader();
             var read = reader.GetAll<Item>(true);
             Assert.True(reader.IsClosed);
             Assert.Equal(new[] { "bolt", "nut" }, read.Select(i => i.Name));
+            Assert.Null(read[1].Stock);
+
+            var numbers = new DataTable();
+            numbers.Columns.Add("Name", typeof(int));
+            numbers.Columns.Add("Amount", typeof(int));
+            numbers.Rows.Add(5, 12);
+            Assert.Equal("5", numbers.ToTypedEnumerable<Item>().Single().Name);
+            Assert.Equal(12m, numbers.ToTypedEnumerable<Money>().Single().Amount);
+            Assert.Equal(typeof(System.Collections.Generic.List<int>), new[] { new Tagged() }.ToDataTable().Columns["Tags"].DataType);
 
             var text = new DataTable();
             text.Columns.Add("Price");

@@ -57,6 +57,8 @@ namespace TemtemUpdater.Tests
             Assert.True(Wololo.TryConvert("Green", out Color green));
             Assert.Equal(Color.Green, green);
             Assert.False(Wololo.TryConvert("Purple", out Color _));
+            Assert.True(Wololo.TryConvert(1L, out Color fromLong));
+            Assert.Equal(Color.Green, fromLong);
 
             // Separators are normalised for a source the number converter takes only as text.
             Assert.True(new StringBuilder("1,234,567").TryConvert(out double grouped));

@@ -100,7 +100,9 @@ namespace DortaVo.Extensions
                             continue;
                         }
 
-                        var s = o as string;
+                        // A cell of another type is read through its text, e.g. an int cell into a string
+                        // or long property.
+                        var s = o as string ?? o.ToString();
 
                         // We have a string, if it's not containing string data, it may be numeric/whitespace..
                         if (mapped.PropertyType == typeof (string))
@@ -178,7 +180,7 @@ namespace DortaVo.Extensions
                             // name nor a number leaves the property unset.
                             if (int.TryParse(s, out j2))
                             {
-                                if (!Enum.IsDefined(mapped.PropertyType, j2))
+                                if (!Enum.IsDefined(mapped.PropertyType, Enum.ToObject(mapped.PropertyType, j2)))
                                     throw new IndexOutOfRangeException(
                                         $"'{j2}' can't be used for {type.KeywordOrName()}.{mapped.Name} ({mapped.PropertyType.KeywordOrName()})");
                                 mapped.SetValue(data, Enum.ToObject(mapped.PropertyType, j2));

@@ -70,9 +70,9 @@ namespace DortaVo.Extensions
             foreach (PropertyInfo property in properties)
             {
                 Type propType = property.PropertyType;
-                // A generic property type maps to its first type argument, so an int? property
-                // gives an int column.
-                if (propType.IsGenericType)
+                // A nullable property type maps to its underlying type, so an int? property gives an
+                // int column. Other generic types, such as List<int>, keep their own type.
+                if (propType.IsGenericType && propType.GetGenericTypeDefinition() == typeof(Nullable<>))
                     propType = propType.GetGenericArguments()[0];
                 table.Columns.Add(property.Name, propType);
             }
@@ -117,7 +117,7 @@ namespace DortaVo.Extensions
             if (tArray.Length != otherArray.Length)
                 return false;
             return !tArray.Where((t,
-                i) => !t.Equals(otherArray[i])).Any();
+                i) => !EqualityComparer<T>.Default.Equals(t, otherArray[i])).Any();
         }
 
         public static bool Exact<T>(this IEnumerable<T> enumerable, IEnumerable<T> other,
@@ -139,7 +139,7 @@ namespace DortaVo.Extensions
             T[] otherArray = other.ToArray();
             if (otherArray.Length > tArray.Length)
                 return false;
-            return !otherArray.Where((t, i) => !t.Equals(tArray[i])).Any();
+            return !otherArray.Where((t, i) => !EqualityComparer<T>.Default.Equals(t, tArray[i])).Any();
         }
 
         /// <summary>

@@ -44,21 +44,26 @@ namespace DortaVo.Extensions
             
             var retour = new List<T>();
             // Consumes every remaining row, leaving the reader at its end. It is disposed only
-            // when disposeAtEnd is set.
-            while (reader.Read())
+            // when disposeAtEnd is set, even when a row fails.
+            try
             {
-                var data = new T();
-                foreach (var readerProperty in propList)
+                while (reader.Read())
                 {
-                    // The value is assigned as read, with no conversion, so the column's CLR type
-                    // must be assignable to the property.
-                    readerProperty.Info.SetValue(data, reader.GetValue(readerProperty.Ordinal));
+                    var data = new T();
+                    foreach (var readerProperty in propList)
+                    {
+                        // The value is assigned as read, with no conversion, so the column's CLR type
+                        // must be assignable to the property. A database null becomes null.
+                        readerProperty.Info.SetValue(data, reader.IsDBNull(readerProperty.Ordinal) ? null : reader.GetValue(readerProperty.Ordinal));
+                    }
+                    retour.Add(data);
                 }
-                retour.Add(data);
             }
-
-            if (disposeAtEnd)
-                reader.Dispose();
+            finally
+            {
+                if (disposeAtEnd)
+                    reader.Dispose();
+            }
 
             return retour;
         }

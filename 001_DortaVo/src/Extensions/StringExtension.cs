@@ -130,15 +130,18 @@ namespace DortaVo.Extensions
         public static string RemoveBeforeEndOf(this string baseString, string limiter)
         {
             // Drops everything up to and including the first match, e.g. "key=value" with "=" ->
-            // "value".
-            var pos = baseString.IndexOf(limiter, StringComparison.InvariantCulture) + limiter.Length;
+            // "value". Without a match nothing is dropped.
+            var index = baseString.IndexOf(limiter, StringComparison.InvariantCulture);
+            var pos = index < 0 ? 0 : index + limiter.Length;
             return baseString.Skip(pos).Aggregate(String.Empty, (current, c) => current + c);
         }
 
         public static string RemoveAtStartOf(this string baseString, string limiter)
         {
             // Keeps only the text before the first match, e.g. "key=value" with "=" -> "key".
+            // Without a match the whole text is kept.
             var pos = baseString.IndexOf(limiter, StringComparison.InvariantCulture);
+            if (pos < 0) return baseString;
             return baseString.Take(pos).Aggregate(String.Empty, (current, c) => current + c);
         }
         #endregion

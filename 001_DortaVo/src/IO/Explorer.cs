@@ -107,7 +107,7 @@ namespace DortaVo.IO
         {
             // Double quotes are removed so the path cannot close the quoted argument early. A null
             // path yields an empty quoted argument.
-            System.Diagnostics.Process.Start("explorer.exe", "/select,\"" + path?.Replace("\"", string.Empty) + "\"\\");
+            System.Diagnostics.Process.Start("explorer.exe", "/select,\"" + path?.Replace("\"", string.Empty) + "\"");
         }
 
         /// <summary>

@@ -20,7 +20,8 @@ namespace DortaVo.Serialization
 
             if (path.IsNullOrWhiteSpace())
                 throw new ArgumentException("You must give the path");
-            var directoryName = Path.GetDirectoryName(path);
+            // The full path gives a bare file name the current directory as its folder.
+            var directoryName = Path.GetDirectoryName(Path.GetFullPath(path));
             if (!Directory.Exists(directoryName))
             {
                 if (createDirectoryIfNotExist)

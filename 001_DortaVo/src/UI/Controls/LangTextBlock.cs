@@ -1,4 +1,5 @@
 using System;
+using System.Windows;
 using System.Windows.Controls;
 using DortaVo.Extensions;
 
@@ -8,16 +9,26 @@ namespace DortaVo.UI.Controls
     {
         /// <summary>
         /// The text is set once here; later language changes update it only while AutoUpdate is
-        /// true, and RefreshText updates it on demand.
+        /// true, and RefreshText updates it on demand. Only a loaded control listens to
+        /// Lang.LangChanged, so the static event keeps no discarded control alive; a change
+        /// missed while unloaded is caught up on the next load.
         /// </summary>
         protected LangTextBlock()
         {
             Text = _getText();
-            Lang.LangChanged += ((sender, args) =>
+            Loaded += (sender, args) =>
             {
+                Lang.LangChanged -= OnLangChanged;
+                Lang.LangChanged += OnLangChanged;
                 if (AutoUpdate)
-                    Dispatcher.Invoke(() => Text = _getText());
-            });
+                    RefreshText();
+            };
+            Unloaded += (sender, args) => Lang.LangChanged -= OnLangChanged;
+        }
+        private void OnLangChanged(object sender, RoutedEventArgs args)
+        {
+            if (AutoUpdate)
+                Dispatcher.Invoke(() => Text = _getText());
         }
         private string GetKey()
         {

@@ -32,11 +32,12 @@ namespace DortaVo.UI.ImageExtension
                 onComplete?.Invoke();
                 return;
             }
-            // Neither animation sets From, so each starts from the opacity it finds.
+            // Neither animation sets From, so each starts from the opacity it finds. After a
+            // fade-out the fade-in starts at once.
             DoubleAnimation fadeInAnimation = new DoubleAnimation
             {
                 To = opacity,
-                BeginTime = TimeSpan.FromSeconds(fadeTime),
+                BeginTime = TimeSpan.Zero,
                 Duration = TimeSpan.FromSeconds(fadeTime)
             };
             // onComplete runs only once the fade-in has finished.
