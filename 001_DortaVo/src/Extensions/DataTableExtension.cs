@@ -102,7 +102,7 @@ namespace DortaVo.Extensions
 
                         // A cell of another type is read through its text, e.g. an int cell into a string
                         // or long property.
-                        var s = o as string ?? o.ToString();
+                        var s = o.ToString();
 
                         // We have a string, if it's not containing string data, it may be numeric/whitespace..
                         if (mapped.PropertyType == typeof (string))

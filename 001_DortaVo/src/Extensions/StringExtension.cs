@@ -131,9 +131,9 @@ namespace DortaVo.Extensions
         {
             // Drops everything up to and including the first match, e.g. "key=value" with "=" ->
             // "value". Without a match nothing is dropped.
-            var index = baseString.IndexOf(limiter, StringComparison.InvariantCulture);
-            var pos = index < 0 ? 0 : index + limiter.Length;
-            return baseString.Skip(pos).Aggregate(String.Empty, (current, c) => current + c);
+            var pos = baseString.IndexOf(limiter, StringComparison.InvariantCulture);
+            if (pos < 0) return baseString;
+            return baseString.Skip(pos + limiter.Length).Aggregate(String.Empty, (current, c) => current + c);
         }
 
         public static string RemoveAtStartOf(this string baseString, string limiter)

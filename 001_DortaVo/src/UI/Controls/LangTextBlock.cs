@@ -28,7 +28,7 @@ namespace DortaVo.UI.Controls
         private void OnLangChanged(object sender, RoutedEventArgs args)
         {
             if (AutoUpdate)
-                Dispatcher.Invoke(() => Text = _getText());
+                RefreshText();
         }
         private string GetKey()
         {
