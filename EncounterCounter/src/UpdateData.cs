@@ -22,8 +22,7 @@ namespace EncounterCounter
 			if (values == null || values.Length != 3 || !values.All (o => o is double && !double.IsNaN ((double)o) && !double.IsInfinity((double)o))) throw new InvalidOperationException("You must give 3 values : a ratio (between 0 and 1), the lower value and the max value. (All double, no NaN, no Infinity)");
 			double ratio = ((double)values[0]).Limit(0, 1), lower = (double)values [1], upper = (double)values [2];
 			if (lower > upper) {
-				double aux;
-				aux = upper;
+				double aux = upper;
 				upper = lower;
 				lower = aux;
 				ratio = Math.Abs (ratio - 1);

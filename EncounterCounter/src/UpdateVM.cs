@@ -36,7 +36,7 @@ namespace EncounterCounter
 		#region Fields
 
 		#region Paths to files
-		private static string currentPath = Path.Combine (Assembly.GetEntryAssembly ().Location);
+		private static string currentPath = Assembly.GetEntryAssembly ().Location;
 		private static string VersionFile = EkPath.From (Environment.SpecialFolder.ApplicationData, "CRT", "ttu.ver");
 		private static string VersionFileDebug = EkPath.From (Environment.SpecialFolder.ApplicationData, "CRT", "ttu.dbg.ver");
 		private string DebugFile => Path.Combine (AppData, "barrios.dbg");
@@ -54,8 +54,8 @@ namespace EncounterCounter
 
 		private long _value = -1;
 		private long _maximum = 0;
-		private long dlProgess = -1;
-		private System.Timers.Timer t =  new System.Timers.Timer(20) { AutoReset = true};
+		private long downloadProgress = -1;
+		private System.Timers.Timer progressTimer =  new System.Timers.Timer(20) { AutoReset = true};
 
 		#endregion
 
@@ -111,10 +111,9 @@ namespace EncounterCounter
 		{
 			try {
 				DumbLog("ReplaceFile");
-				var rep = ReplaceFile;
-				if (!string.IsNullOrWhiteSpace(rep) && File.Exists(rep)) File.Delete(ReplaceFile);
+				if (!string.IsNullOrWhiteSpace(ReplaceFile) && File.Exists(ReplaceFile)) File.Delete(ReplaceFile);
 			} catch (Exception ex) {
-				TemtemUpdater.Common.CommonDumper.Dump (ex);
+				CommonDumper.Dump (ex);
 			}
 			// Le dossier executable ou le fichier "TemTemUpdater.exe" n’exsite pas, alors on demande à rafraichir le jeu.
 			if (!Directory.Exists (WorkingDirectory) || !File.Exists (WorkingCounterPath)) {
@@ -131,7 +130,7 @@ namespace EncounterCounter
 
 			DumbLog("Adding callback to timer");
 			// On abonne une inclusion de progession au timer
-			t.Elapsed += ProgressionOnElapsed;
+			progressTimer.Elapsed += ProgressionOnElapsed;
 
 			if (!OldFile.IsNullOrWhiteSpace()) {
 				DumbLog("Deleting old file");
@@ -213,7 +212,7 @@ namespace EncounterCounter
 					wc.DownloadFileCompleted += Completed;
 					wc.DownloadFileAsync (new Uri (urlDownload), WorkingArchivePath);
 					Dispatcher.CurrentDispatcher.Invoke(() => Message = LauncherLangKey.Download.Get());
-					t.Start ();
+					progressTimer.Start ();
 				} else {
 					OpenActualSoftware();
 				}
@@ -232,14 +231,14 @@ namespace EncounterCounter
 				// On close !
 				Application.Current.Shutdown ();
 			} catch (Exception ex) {
-				TemtemUpdater.Common.CommonDumper.Dump (ex);
+				CommonDumper.Dump (ex);
 			}
 		}
 
 		private void ProgressionOnElapsed (object sender, System.Timers.ElapsedEventArgs e)
 		{
 			Dispatcher.CurrentDispatcher.Invoke (() => {
-					Value = dlProgess;
+					Value = downloadProgress;
 					RaisePropertyChanged(nameof(ProgressRatio)); });
 		}
 
@@ -248,7 +247,7 @@ namespace EncounterCounter
 			((WebClient) sender).Dispose ();
 			// Un téléchargement échoué ou annulé n’est pas décompressé : on prévient l’utilisateur.
 			if (e.Error != null || e.Cancelled) {
-				if (e.Error != null) TemtemUpdater.Common.CommonDumper.Dump (e.Error);
+				if (e.Error != null) CommonDumper.Dump (e.Error);
 				Dispatcher.CurrentDispatcher.Invoke (() => { Message = LauncherLangKey.ConnexionFailed.Get(); IsDisconnected = true; });
 				return;
 			}
@@ -280,7 +279,7 @@ namespace EncounterCounter
 
 		private void ProgressChanged (object sender, DownloadProgressChangedEventArgs e)
 		{
-			dlProgess = e.BytesReceived;
+			downloadProgress = e.BytesReceived;
 		}
 		/// <summary>
 		/// Renvoie les donnés de mise à jour

@@ -58,51 +58,51 @@ namespace EncounterCounter.Language
 		private static string GetFr (LauncherLangKey key) {
 			switch (key) {
 				case LauncherLangKey.ForceUpdate:
-					return ("Réparer / Forcer le téléchargement");
+					return "Réparer / Forcer le téléchargement";
 				case LauncherLangKey.Download:
-					return ("Téléchargement des Taterus lumas");
+					return "Téléchargement des Taterus lumas";
 				case LauncherLangKey.PingFormat:
-					return ("Accès au vaisseau mère impossible. Transmission #{0} ratée. Nouvelle tentative...");
+					return "Accès au vaisseau mère impossible. Transmission #{0} ratée. Nouvelle tentative...";
 				case LauncherLangKey.ConnexionFailed:
-					return ("Accès au vaisseau mère impossible. Veuillez vérifier votre connexion à l'internet numérique.");
+					return "Accès au vaisseau mère impossible. Veuillez vérifier votre connexion à l'internet numérique.";
 				case LauncherLangKey.Decompression:
-					return ("Libération des lumas");
+					return "Libération des lumas";
 				case LauncherLangKey.ZipDeletion:
-					return ("Suppression des TemCartes");
+					return "Suppression des TemCartes";
 				case LauncherLangKey.OldFileDeletion:
-					return ("Destruction du TemDeck...");
+					return "Destruction du TemDeck...";
 				case LauncherLangKey.CheckingForUpdate:
-					return ("Vérification des mises à jour disponibles...");
+					return "Vérification des mises à jour disponibles...";
 				case LauncherLangKey.Title:
-					return ("Vérification des mises à jours");
+					return "Vérification des mises à jours";
 				case LauncherLangKey.None:
 				default:
-					return ("Traduction manquante");
+					return "Traduction manquante";
 			}
 		}
 		private static string GetEn (LauncherLangKey key) {
 			switch (key) {
 				case LauncherLangKey.ForceUpdate:
-					return ("Repair / Force download");
+					return "Repair / Force download";
 				case LauncherLangKey.Download:
-					return ("Downloading luma Tateru");
+					return "Downloading luma Tateru";
 				case LauncherLangKey.PingFormat:
-					return ("Unable to connect to mother-ship. Transmission #{0} failed. New try...");
+					return "Unable to connect to mother-ship. Transmission #{0} failed. New try...";
 				case LauncherLangKey.ConnexionFailed:
-					return ("Unable to connect to mother-ship. Please check your digital binary internet connection");
+					return "Unable to connect to mother-ship. Please check your digital binary internet connection";
 				case LauncherLangKey.Decompression:
-					return ("Using lumas for Freetem");
+					return "Using lumas for Freetem";
 				case LauncherLangKey.ZipDeletion:
-					return ("Deleting Temcard X...");
+					return "Deleting Temcard X...";
 				case LauncherLangKey.OldFileDeletion:
-					return ("Deleting Temdeck");
+					return "Deleting Temdeck";
 				case LauncherLangKey.CheckingForUpdate:
-					return ("Checking for updates...");
+					return "Checking for updates...";
 				case LauncherLangKey.Title:
-					return ("Checking for updates");
+					return "Checking for updates";
 				case LauncherLangKey.None:
 				default:
-					return ("Missing translation");
+					return "Missing translation";
 			}
 		}
 	}
