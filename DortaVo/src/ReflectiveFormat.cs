@@ -23,7 +23,7 @@ namespace DortaVo
         public static string Exec(string format, object obj, bool allowNull = true)
         {
             PropertyInfo[] infos = obj.GetType().GetProperties();
-            Dictionary<string, string> temp = new Dictionary<string, string>();
+            Dictionary<string, string> replacements = new Dictionary<string, string>();
 
             foreach (var info in infos)
             {
@@ -33,7 +33,7 @@ namespace DortaVo
                     // values go in only in the final loop. This way a value that itself contains
                     // text like {Name} is never expanded when a later property is processed.
                     string key = Guid.NewGuid().ToString("B");
-                    temp.Add(key, info.GetValue(obj)?.ToString());
+                    replacements.Add(key, info.GetValue(obj)?.ToString());
                     format = format.Replace("{" + info.Name + "}", key);
                 }
 
@@ -46,7 +46,7 @@ namespace DortaVo
                     {
                         string key = Guid.NewGuid().ToString("B");
                         string before = after.Before("}");
-                        temp.Add(key, ("{0:" + before + "}").ExecFormat(info.GetValue(obj)));
+                        replacements.Add(key, ("{0:" + before + "}").ExecFormat(info.GetValue(obj)));
 
                         format = format.Replace("{" + info.Name + ":" + before + "}", key);
                     }
@@ -70,17 +70,17 @@ namespace DortaVo
                     string key = Guid.NewGuid().ToString("B");
                     if (def != string.Empty)
                     {
-                        temp.Add(key, ("{0:" + def + "}").ExecFormat(val));
+                        replacements.Add(key, ("{0:" + def + "}").ExecFormat(val));
                     }
                     else
                     {
-                        temp.Add(key, val?.ToString());
+                        replacements.Add(key, val?.ToString());
                     }
                     format = format.Replace(placeholder, key);
                 }
             }
 
-            foreach (var kvp in temp)
+            foreach (var kvp in replacements)
             {
                 format = format.Replace(kvp.Key, kvp.Value);
             }

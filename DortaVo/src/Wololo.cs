@@ -112,7 +112,7 @@ namespace DortaVo
                 // so it falls through to the enum's type converter.
                 if ((source is string || sourceType == Enum.GetUnderlyingType(outputType)) && Enum.IsDefined(outputType, source))
                 {
-                    result = (Enum.Parse(outputType, source.ToString()));
+                    result = Enum.Parse(outputType, source.ToString());
                     return true;
                 }
             }

@@ -140,10 +140,10 @@ namespace DortaVo.Extensions
                             else
                             {
                                 // Classic DateTime
-                                DateTime dataTime;
-                                if (DateTime.TryParse(s, out dataTime))
+                                DateTime dateTime;
+                                if (DateTime.TryParse(s, out dateTime))
                                 {
-                                    mapped.SetValue(data, dataTime);
+                                    mapped.SetValue(data, dateTime);
                                     continue;
                                 }
                                 throw new InvalidCastException("Value '" + s + "' is not correct for a DateTime");
@@ -173,17 +173,17 @@ namespace DortaVo.Extensions
                                 continue;
                             }
 
-                            int j2;
+                            int number;
 
                             // Numeric text must be a defined enum value; otherwise the exception
                             // names the type, the property and the enum. Text that is neither a
                             // name nor a number leaves the property unset.
-                            if (int.TryParse(s, out j2))
+                            if (int.TryParse(s, out number))
                             {
-                                if (!Enum.IsDefined(mapped.PropertyType, Enum.ToObject(mapped.PropertyType, j2)))
+                                if (!Enum.IsDefined(mapped.PropertyType, Enum.ToObject(mapped.PropertyType, number)))
                                     throw new IndexOutOfRangeException(
-                                        $"'{j2}' can't be used for {type.KeywordOrName()}.{mapped.Name} ({mapped.PropertyType.KeywordOrName()})");
-                                mapped.SetValue(data, Enum.ToObject(mapped.PropertyType, j2));
+                                        $"'{number}' can't be used for {type.KeywordOrName()}.{mapped.Name} ({mapped.PropertyType.KeywordOrName()})");
+                                mapped.SetValue(data, Enum.ToObject(mapped.PropertyType, number));
                                 continue;
                             }
                             continue;

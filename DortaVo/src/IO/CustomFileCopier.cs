@@ -37,7 +37,7 @@ namespace DortaVo.IO
         public bool Copy(Dispatcher dispatcher = null)
         {
             // BufferSize is in kilobytes: the default 1024 allocates a 1 MiB buffer.
-            byte[] _buffer = new byte[BufferSize * 1024];
+            byte[] buffer = new byte[BufferSize * 1024];
             bool cancelFlag = false;
             using (FileStream source = new FileStream(SourceFilePath, FileMode.Open, FileAccess.Read))
             {
@@ -49,26 +49,23 @@ namespace DortaVo.IO
                     long totalBytes = 0;
                     int currentBlockSize = 0;
 
-                    while ((currentBlockSize = source.Read(_buffer, 0, _buffer.Length)) > 0)
+                    while ((currentBlockSize = source.Read(buffer, 0, buffer.Length)) > 0)
                     {
                         totalBytes += currentBlockSize;
                         // Example: a 3 MiB file with a 1 MiB buffer reports 33.3, 66.7 and 100. An
                         // empty file never enters the loop and reports no progress.
                         double percentage = totalBytes * 100.0 / fileLength;
 
-                        dest.Write(_buffer, 0, currentBlockSize);
+                        dest.Write(buffer, 0, currentBlockSize);
 
                         // Reset before every callback, so a handler must set the flag on the same
                         // call to cancel.
                         cancelFlag = false;
                         ProgressChanged?.Invoke(percentage, ref cancelFlag);
 
-                        if (cancelFlag == true)
-                        {
-                            //Stop the copy process
-                            cancelFlag = true;
+                        //Stop the copy process
+                        if (cancelFlag)
                             break;
-                        }
                     }
                 }
             }

@@ -204,7 +204,7 @@ namespace DortaVo.IO
                 return Dumper.CustomDump[type]?.Invoke(data, name, type, level, _log);
 
             // When several registered keys match, whichever the dictionary enumerates first wins.
-            var compatibleType = Dumper.CustomDump.Keys.FirstOrDefault(type1 => type.IsSubTypeOf(type1));
+            var compatibleType = Dumper.CustomDump.Keys.FirstOrDefault(registeredType => type.IsSubTypeOf(registeredType));
             if (compatibleType != null)
             {
                 return Dumper.CustomDump[compatibleType]?.Invoke(data, name, type, level, _log);
@@ -260,9 +260,9 @@ namespace DortaVo.IO
                             // listed, and custom lookup uses the declared type.
                             res += $"\n{_log(val, info.Name, info.PropertyType, level + 1)}";
                         }
-                        catch (Exception e3)
+                        catch (Exception e)
                         {
-                            res += $"\n{Indenter.Repeat(level + 1)}<{info.Name} type=\"{info.PropertyType.KeywordOrName()}\"> Cannot retrieve value : {e3.Message} </{info.Name}>";
+                            res += $"\n{Indenter.Repeat(level + 1)}<{info.Name} type=\"{info.PropertyType.KeywordOrName()}\"> Cannot retrieve value : {e.Message} </{info.Name}>";
                         }
                     }
                 res += $"\n{Indenter.Repeat(level)}</{name}>";

@@ -25,22 +25,22 @@ namespace DortaVo.Serialization
             // A frozen brush has no Dispatcher and can be read from any thread.
             if(brush.Dispatcher is null)
             {
-                var temp = brush.Color;
-                A = temp.A;
-                R = temp.R;
-                G = temp.G;
-                B = temp.B;
+                var color = brush.Color;
+                A = color.A;
+                R = color.R;
+                G = color.G;
+                B = color.B;
                 return;
             }
             // Otherwise the colour is read on the brush's own thread, as WPF requires for unfrozen
             // objects.
             brush.Dispatcher.Invoke(() =>
             {
-                var temp = brush.Color;
-                A = temp.A;
-                R = temp.R;
-                G = temp.G;
-                B = temp.B;
+                var color = brush.Color;
+                A = color.A;
+                R = color.R;
+                G = color.G;
+                B = color.B;
             });
         }
 

@@ -35,7 +35,7 @@ namespace DortaVo.UI.Controls
             // A null result from the static formatter, which affects every instance, falls back to
             // prefix + type name + "_LangTextBlock_" + label, e.g. "SaveText_LangTextBlock_Save".
             return KeyFormatterFunc?.Invoke(this) 
-                ?? _getprefix() + GetType().Name + "_LangTextBlock_" + _getLabel();
+                ?? _getPrefix() + GetType().Name + "_LangTextBlock_" + _getLabel();
         }
         protected abstract string DefaultLabel { get; }
         protected virtual string LangKeyPrefix { get; } = string.Empty;
@@ -47,7 +47,7 @@ namespace DortaVo.UI.Controls
             => (this.IsDesignMode()) ? _getLabel() : Lang.Get(GetKey(), _getLabel());
 
         private string _getLabel() => DefaultLabel;
-        private string _getprefix() => LangKeyPrefix;
+        private string _getPrefix() => LangKeyPrefix;
 
         public static Func<LangTextBlock, string> KeyFormatterFunc { get; set; }
 

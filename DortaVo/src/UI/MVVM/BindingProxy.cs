@@ -20,7 +20,7 @@ namespace DortaVo.UI.MVVM
 
         public object Data
         {
-            get { return (object)GetValue(DataProperty); }
+            get { return GetValue(DataProperty); }
             set { SetValue(DataProperty, value); }
         }
 
